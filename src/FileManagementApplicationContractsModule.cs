@@ -1,0 +1,8 @@
+using Volo.Abp.Modularity;
+
+namespace EvviRel.FileManagement
+{
+    public class FileManagementApplicationContractsModule : AbpModule
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace EvviRel.FileManagement.Localization
+{
+    public class FileManagementResource
+    {
+    }
+}
