@@ -55,7 +55,9 @@ namespace EvviRel.FileManagement.Files
 
         public Task<FilesDto> UpdateAsync(Guid id, CreateUpdateFilesDto input)
         {
-            return Task.FromResult(Records[id] = new FilesDto { Id = Records[id].Id, Name = input.Name, ContentType = input.ContentType, Path = input.Path });
+            var record = Records[id];
+            (record.Name, record.ContentType, record.Path) = (input.Name, input.ContentType, input.Path);
+            return Task.FromResult(record);
         }
 
         public async Task<FileUploadDto> UploadAsync(IRemoteStreamContent streamContent)
